@@ -1,4 +1,4 @@
-using CS_Classification_Interoperability.properties;
+using CS_Classification_Interoperability.Properties;
 
 namespace CS_Classification_Interoperability
 {
@@ -60,6 +60,10 @@ namespace CS_Classification_Interoperability
         public const string MODEL_DIRECTORY_STRING = ".\\";
         public const string FULL_PATH_STRING = ":";
         public const string FIVE_WHITE_SPACE = "     ";
+        public const string TXT_EXCLAM_SYMBOL = "!";
+        public const string TXT_PERCENT_SYMBOL = "%";
+        public const string TXT_SLASH_SYMBOL = "/";
+        public const string TXT_COLON_SYMBOL = ":";
 
 
         /// <summary>

@@ -552,9 +552,9 @@ namespace CS_Classification_Interoperability
         }
 
         /// <summary>
-        /// Columns 0 to 9 hold the code, and the first non-blank column gives its depth. Column 9
-        /// is also read as the description and column 10 as the unit, so each row needs at least 11
-        /// cells. Rows with no non-blank cell among 0 to 9 are skipped.
+        /// Columns 0 to 8 hold the code, and the first non-blank column gives its depth. Column 9
+        /// is read as the description and column 10 as the unit, so each row needs at least 11
+        /// cells. Rows with no non-blank cell among 0 to 8 are skipped.
         /// </summary>
         private void FillListViews()
         {
@@ -569,7 +569,7 @@ namespace CS_Classification_Interoperability
             foreach (List<string> row in _excelsheets[indx])
             {
                 TreeEntry nd = new TreeEntry();
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < 9; i++)
                 {
                     if (!string.IsNullOrWhiteSpace(row[i]))
                     {
@@ -1638,7 +1638,7 @@ namespace CS_Classification_Interoperability
             if(this.elementTree.Nodes.Count > 0)
             {
                 t = this.elementTree.Nodes[0];
-                return Constants.selectedNodTypeForSearch.SELECTED_FIRST;
+                return Constants.selectedNodTypeForSearch.NOT_SELECTED;
             }
             t = null;
             return Constants.selectedNodTypeForSearch.SELECTED_FIRST;

@@ -37,9 +37,9 @@ namespace CS_Classification_Interoperability
             var sheetsArray = new ArrayList();
             try
             {
-                // Starts a fresh hidden Excel instance through its COM class ID; this method never
-                // calls Quit, so the process may stay running after return.
-                var exelApp = (Excel.Application)System.Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                // Starts a fresh hidden Excel instance; this method never calls Quit, so the process
+                // may stay running after return.
+                var exelApp = new Excel.Application();
                 if (exelApp == null)
                 {
                     return sheetsArray;
@@ -111,10 +111,9 @@ namespace CS_Classification_Interoperability
                     try
                     {
                         // Cells past the first noOfUDAs + noOfParams columns are ignored. With 3
-                        // UDAs and 2 params, columns 0-2 become node names, 3-5 become description
-                        // values, and 6 onward are dropped; column 5 passes because the test is
-                        // <=.
-                        if (columnNo <= noOfUDAs + noOfParams)
+                        // UDAs and 2 params, columns 0-2 become node names, 3-4 become description
+                        // values, and 5 onward are dropped.
+                        if (columnNo < noOfUDAs + noOfParams)
                         {
                             // Empty node cells still add a placeholder "" so later names keep
                             // their column position.
@@ -250,7 +249,7 @@ namespace CS_Classification_Interoperability
             try
             {
                 int firstRow = Constants.FIRST_EXCEL_ROW_NO;
-                var exelApp = (Excel.Application)System.Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                var exelApp = new Excel.Application();
                 // Returns success with nothing read when Excel cannot be created.
                 if (exelApp == null)
                 {
@@ -376,7 +375,7 @@ namespace CS_Classification_Interoperability
         //! @returns A boolean value indicating if the open was successfull or not
         public static bool GetExcelWorkBooks(string path, out List<List<List<string>>> excelWorkBook, MainDialog maindialog)
         {
-            var oApp = (Excel.Application)System.Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+            var oApp = new Excel.Application();
             bool result = false;
             excelWorkBook = new List<List<List<string>>>();
             if (path != string.Empty)
