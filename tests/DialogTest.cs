@@ -134,7 +134,7 @@ namespace CS_Classification_Interoperability.Tests
         /// Runs action and returns the texts of the message boxes it opened; every message box is
         /// closed by the timer that the test starts with.
         /// </summary>
-        public List<string> CloseMessageBoxes(Action action)
+        public List<string> MessagesShownBy(Action action)
         {
             _messages.Clear();
             action();

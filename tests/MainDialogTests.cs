@@ -94,13 +94,13 @@ namespace CS_Classification_Interoperability.Tests
             using (var t = new DialogTest())
             {
                 t.ReadClassFile(t.WriteClassFile("good.csv", DialogTest.Csv));
-                var headerOnly = t.CloseMessageBoxes(() => t.ReadClassFile(t.WriteClassFile("header.csv", "Code;;;;;;;;;Description;Unit\n")));
+                var headerOnly = t.MessagesShownBy(() => t.ReadClassFile(t.WriteClassFile("header.csv", "Code;;;;;;;;;Description;Unit\n")));
                 Assert.Single(headerOnly);
                 Assert.Empty(t.Codes.Nodes);
                 Assert.Empty(t.Descriptions.Nodes);
 
                 t.ReadClassFile("good.csv");
-                var deepFirst = t.CloseMessageBoxes(() => t.ReadClassFile(t.WriteClassFile("deep.csv", "Code\n;B;;;;;;;;Beta;\nC;;;;;;;;;Gamma;\n")));
+                var deepFirst = t.MessagesShownBy(() => t.ReadClassFile(t.WriteClassFile("deep.csv", "Code\n;B;;;;;;;;Beta;\nC;;;;;;;;;Gamma;\n")));
                 Assert.Contains(GlobalData.DIALOG_RESOURCES_FIRST_CELL_MUST_BE_PARENT, Assert.Single(deepFirst));
                 Assert.Empty(t.Codes.Nodes);
                 Assert.Empty(t.Descriptions.Nodes);
@@ -157,7 +157,7 @@ namespace CS_Classification_Interoperability.Tests
                 t.ReadClassFile(t.WriteClassFile("classes.csv", DialogTest.Csv));
                 t.Get<TextBox>("textBox1").Text = "a";
                 var found = new List<string>();
-                var messages = t.CloseMessageBoxes(() =>
+                var messages = t.MessagesShownBy(() =>
                 {
                     for (int i = 0; i < 5; i++)
                     {
