@@ -1,6 +1,7 @@
 // Stand-in for Tekla Structures: model events. A registered Events watches model.txt; a change
 // of its selection marks by another program raises SelectionChange, and deleting the file (the
 // stand-in for closing Tekla Structures) raises TeklaStructuresExit.
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
@@ -61,25 +62,28 @@ namespace Tekla.Structures.Model
 
         private void Watch()
         {
+            if (!File.Exists(ModelStore.FilePath))
+            {
+                if (!_modelFileSeen)
+                    return;
+                UnRegister();
+                if (TeklaStructuresExit != null)
+                    TeklaStructuresExit();
+                return;
+            }
+            _modelFileSeen = true;
+            bool selectionChanged;
             try
             {
-                if (!File.Exists(ModelStore.FilePath))
-                {
-                    if (!_modelFileSeen)
-                        return;
-                    UnRegister();
-                    if (TeklaStructuresExit != null)
-                        TeklaStructuresExit();
-                    return;
-                }
-                _modelFileSeen = true;
-                if (ModelStore.ReloadIfChangedOutside() && SelectionChange != null)
-                    SelectionChange();
+                selectionChanged = ModelStore.ReloadIfChangedOutside();
             }
-            catch (IOException)
+            catch (Exception)
             {
                 // The file is being written by another program; it is read on the next tick.
+                return;
             }
+            if (selectionChanged && SelectionChange != null)
+                SelectionChange();
         }
     }
 }
