@@ -10,8 +10,6 @@ namespace Tekla.Structures.Dialog
         /// The bound controls, in the order they were bound, with their attribute names.
         /// </summary>
         internal readonly Dictionary<Control, string> AttributeNames = new Dictionary<Control, string>();
-        private readonly Dictionary<Control, string> _attributeTypeNames = new Dictionary<Control, string>();
-        private readonly Dictionary<Control, string> _bindPropertyNames = new Dictionary<Control, string>();
 
         public void SetAttributeName(Control control, string attributeName)
         {
@@ -19,14 +17,20 @@ namespace Tekla.Structures.Dialog
                 AttributeNames[control] = attributeName;
         }
 
+        /// <summary>
+        /// The type name is a hidden string here and nothing reads it: the kept value's type
+        /// follows from the kind of control.
+        /// </summary>
         public void SetAttributeTypeName(Control control, string attributeTypeName)
         {
-            _attributeTypeNames[control] = attributeTypeName;
         }
 
+        /// <summary>
+        /// The bound property is a hidden string here and nothing reads it: the kept value is
+        /// SelectedIndex, Checked or Text by the kind of control.
+        /// </summary>
         public void SetBindPropertyName(Control control, string bindPropertyName)
         {
-            _bindPropertyNames[control] = bindPropertyName;
         }
     }
 }

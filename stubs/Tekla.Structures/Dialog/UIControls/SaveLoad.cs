@@ -46,18 +46,22 @@ namespace Tekla.Structures.Dialog.UIControls
             return button;
         }
 
+        private static string Folder
+        {
+            get { return Path.Combine(Model.ModelStore.ModelPath, "attributes"); }
+        }
+
         private string FilePath(string name)
         {
-            return Path.Combine(Model.ModelStore.ModelPath, "attributes", name + "." + FindForm().Name);
+            return Path.Combine(Folder, name + "." + FindForm().Name);
         }
 
         private void ListSavedNames()
         {
             _nameBox.Items.Clear();
-            string folder = Path.Combine(Model.ModelStore.ModelPath, "attributes");
-            if (!Directory.Exists(folder))
+            if (!Directory.Exists(Folder))
                 return;
-            foreach (string file in Directory.GetFiles(folder, "*." + FindForm().Name))
+            foreach (string file in Directory.GetFiles(Folder, "*." + FindForm().Name))
                 _nameBox.Items.Add(Path.GetFileNameWithoutExtension(file));
         }
 
@@ -102,7 +106,7 @@ namespace Tekla.Structures.Dialog.UIControls
             var lines = new List<string>();
             foreach (KeyValuePair<string, object> value in form.Values)
                 lines.Add(value.Key + "=" + Convert.ToString(value.Value, CultureInfo.InvariantCulture));
-            Directory.CreateDirectory(Path.GetDirectoryName(FilePath(name)));
+            Directory.CreateDirectory(Folder);
             File.WriteAllLines(FilePath(name), lines);
             _currentName = name;
             _nameBox.Text = name;
