@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
@@ -61,6 +62,8 @@ namespace CS_Classification_Interoperability.Tests
                 Assert.Equal(new object[] { "", "A", "B", "A", "" }, Enumerable.Range(0, 5).Select(i => Entry(entries, i, "ParentName")).ToArray());
                 Assert.Equal(new object[] { 0, 1, 2, 3, 4 }, Enumerable.Range(0, 5).Select(i => Entry(entries, i, "RowId")).ToArray());
                 Assert.Equal(3, Find(t.Codes.Nodes, "D").Tag);
+                // The replacement names a .csv's one sheet after the file, as Excel does.
+                Assert.Equal(new object[] { "model" + StringResolver.GetString(19752) + "classes" }, t.Get<ComboBox>("workOnSheetComboBox").Items.Cast<object>().ToArray());
             }
         }
 
@@ -146,6 +149,22 @@ namespace CS_Classification_Interoperability.Tests
 
                 t.Descriptions.SelectedNode = t.Descriptions.Nodes[0].Nodes[1];
                 Assert.Equal("D", t.Codes.SelectedNode.Text);
+            }
+        }
+
+        [Fact]
+        public void AWheelOverTheCodeTreeScrollsTheDescriptionTreeWithIt()
+        {
+            using (var t = new DialogTest())
+            {
+                t.ReadClassFile(t.WriteClassFile("long.csv", "Code\n" + string.Concat(Enumerable.Range(0, 80).Select(i => "C" + i + ";;;;;;;;;D" + i + ";\n"))));
+                Assert.Equal(0, t.Codes.TopNode.Index);
+
+                var wheelDown = Message.Create(t.Codes.Handle, 0x20A, (IntPtr)(-120 << 16), IntPtr.Zero);
+                typeof(TreeViewWithScrollEvent).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(t.Codes, new object[] { wheelDown });
+
+                Assert.NotEqual(0, t.Codes.TopNode.Index);
+                Assert.Equal(t.Codes.TopNode.Index, t.Descriptions.TopNode.Index);
             }
         }
 

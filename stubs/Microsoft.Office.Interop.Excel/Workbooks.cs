@@ -16,8 +16,9 @@ namespace Microsoft.Office.Interop.Excel
             object Notify, object Converter, object AddToMru, object Local, object CorruptLoad)
         {
             var sheets = new List<Worksheet>();
+            bool csv = Path.GetExtension(Filename).ToLowerInvariant() == ".csv";
             using (var stream = File.Open(Filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-            using (IExcelDataReader reader = Path.GetExtension(Filename).ToLowerInvariant() == ".csv"
+            using (IExcelDataReader reader = csv
                 ? ExcelReaderFactory.CreateCsvReader(stream)
                 : ExcelReaderFactory.CreateReader(stream))
             {
@@ -31,7 +32,8 @@ namespace Microsoft.Office.Interop.Excel
                             row[i] = reader.GetValue(i);
                         rows.Add(row);
                     }
-                    sheets.Add(new Worksheet(reader.Name, rows));
+                    // As Excel does, the one sheet of a .csv is named after the file.
+                    sheets.Add(new Worksheet(csv ? Path.GetFileNameWithoutExtension(Filename) : reader.Name, rows));
                 } while (reader.NextResult());
             }
             return new Workbook(new Sheets(sheets));
