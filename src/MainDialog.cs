@@ -457,7 +457,23 @@ namespace CS_Classification_Interoperability
                 // FillTreeViews appends to the root collections, so both trees are emptied first.
                 this.elementTree.Nodes.Clear();
                 this._from_eClassTreeView.Nodes.Clear();
-                FillTreeViews();
+                try
+                {
+                    FillTreeViews();
+                }
+                catch (Exception)
+                {
+                    // A sheet whose rows do not form a hierarchy, for example one that starts
+                    // below depth 0, is reported as ReadFileData reports it.
+                    MessageBox.Show(localization.GetText(GlobalData.DIALOG_RESOURCES_EXISTS_SHEET)
+                      + Constants.TXT_SLASH_SYMBOL
+                      + localization.GetText(GlobalData.DIALOG_RESOURCES_INCORRECT_VALUES_IN_SHELL)
+                      + StringResolver.GetString(19592),
+                      localization.GetText(GlobalData.DIALOG_RESOURCES_EXCEL_CAP),
+                              MessageBoxButtons.OK,
+                              MessageBoxIcon.Exclamation
+                       );
+                }
             }
             this.isabletorefresh = false;
         }
@@ -477,9 +493,10 @@ namespace CS_Classification_Interoperability
                 if (path.Contains(GlobalData.TxtCsvExtension))
                 {
                     string separator = this.separatorComboBox.Text;
-                    // Index 0 stands for the current culture's list separator, for example ","
-                    // under en-US and ";" under many European cultures.
-                    if (this.separatorComboBox.SelectedIndex == 0)
+                    // The listed items are encoding names, not separators, so any of them stands for
+                    // the current culture's list separator, for example "," under en-US and ";"
+                    // under many European cultures. Only typed text is used as the separator.
+                    if (this.separatorComboBox.SelectedIndex >= 0)
                         separator = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
                     isRead = ReadFile.ReadCSVFile(path, ref this._excel, 9, 2, separator);
                     // The first row read from a CSV is dropped, so the hierarchy starts on the
@@ -502,8 +519,8 @@ namespace CS_Classification_Interoperability
                 this._from_eClassTreeView.Nodes.Clear();
 
                 // A CSV that has no rows after the first line, or an entry list that was never
-                // filled, is reported and the trees stay empty.
-                if ((this._excel.Count == 0 && path.Contains(GlobalData.TxtCsvExtension)) || this._exList == null)
+                // filled or holds no named row, is reported and the trees stay empty.
+                if ((this._excel.Count == 0 && path.Contains(GlobalData.TxtCsvExtension)) || this._exList == null || this._exList.Count == 0)
                 {
                     MessageBox.Show(localization.GetText(GlobalData.DIALOG_RESOURCES_EXISTS_SHEET)
                           + Constants.TXT_SLASH_SYMBOL
@@ -594,7 +611,8 @@ namespace CS_Classification_Interoperability
         }
         /// <summary>
         /// The first CSV row is always taken as depth 0 from its first name column, even when that
-        /// cell is blank. ReadFileData then rejects a blank first name.
+        /// cell is blank. ReadFileData then rejects a blank first name. Later rows whose name
+        /// columns are all blank are left out.
         /// </summary>
         private void FillCSVNodes()
         {
@@ -632,8 +650,9 @@ namespace CS_Classification_Interoperability
 
 
 
-                // A row whose name columns are all blank is still added, with no name and depth 0.
-                nList.Add(nd);
+                // A later row whose name columns are all blank has no name and is left out.
+                if (nd.NodeName != null)
+                    nList.Add(nd);
             }
             this._exList = nList;
         }
@@ -1121,9 +1140,9 @@ namespace CS_Classification_Interoperability
             {
                 foreach (TreeNode x in t.Nodes)
                 {
-                    // A child with a visible node means t is expanded in elementTree. One visible
-                    // child is enough, so the inner loop stops there.
-                    if (x.IsVisible)
+                    // A child t that has children and is expanded in elementTree is opened in the
+                    // other tree as well. IsVisible would miss those below the scrolled view.
+                    if (t.IsExpanded)
                     {
                         ExpandOrCollapseNode(n, t, true);
                         break;
@@ -1231,8 +1250,9 @@ namespace CS_Classification_Interoperability
 
         private void applyButton_Click(object sender, EventArgs e)
         {
-            // While a write is running, the same button cancels it instead of starting a new one.
-            if (isWriting)
+            // While a write is running, or still ending after a cancel, the same button cancels it
+            // instead of starting a new one, so dData is not rebuilt while the worker reads it.
+            if (isWriting || backgroundWorkerFixedFile.IsBusy)
             {
                 if (backgroundWorkerFixedFile.WorkerSupportsCancellation)
                 {
@@ -1672,6 +1692,19 @@ namespace CS_Classification_Interoperability
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            // Closing from the title bar does not pass cancelButton_Click, so the model events are
+            // unregistered here too.
+            if (disposing && TSEvents != null)
+            {
+                try
+                {
+                    TSEvents.UnRegister();
+                }
+                catch (Exception)
+                {
+                    // Do nothing, there is propably no instance of Tekla Structures running
+                }
             }
             base.Dispose(disposing);
         }

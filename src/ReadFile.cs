@@ -37,8 +37,7 @@ namespace CS_Classification_Interoperability
             var sheetsArray = new ArrayList();
             try
             {
-                // Starts a fresh hidden Excel instance; this method never calls Quit, so the process
-                // may stay running after return.
+                // Starts a fresh hidden Excel instance, which is quit before return.
                 var exelApp = new Excel.Application();
                 if (exelApp == null)
                 {
@@ -75,6 +74,10 @@ namespace CS_Classification_Interoperability
                 catch
                 {
                     System.Windows.Forms.MessageBox.Show(Localization.GetText("Unable to read spreadsheet names from: " + path));
+                }
+                finally
+                {
+                    exelApp.Quit();
                 }
             }
             catch (Exception)
@@ -179,9 +182,8 @@ namespace CS_Classification_Interoperability
                     csvFile = reader.ReadToEnd();
                 }
 
-                // Lines are split on Environment.NewLine only, so a file with bare LF endings is
-                // read as one line.
-                foreach (var row in csvFile.Split(new string[] { Environment.NewLine }, StringSplitOptions.None))
+                // Lines are split on CR LF and on bare LF, whichever the file uses.
+                foreach (var row in csvFile.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None))
                 {
                     var rowCopy = row;
                     // Only semicolon files get quoted commas turned into dots, so decimal values
@@ -308,6 +310,7 @@ namespace CS_Classification_Interoperability
                             catch (Exception ex)
                             {
                                 System.Windows.Forms.MessageBox.Show(ex.ToString());
+                                return false;
                             }
                             finally
                             {
@@ -319,6 +322,10 @@ namespace CS_Classification_Interoperability
                 catch (Exception)
                 {
                     return false;
+                }
+                finally
+                {
+                    exelApp.Quit();
                 }
             }
             catch (Exception)

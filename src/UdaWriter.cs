@@ -75,11 +75,15 @@ namespace CS_Classification_Interoperability
                                         }
                                         break;
                                     case ParserInp.TargetTypes.DATE:
-                                        // A date that cannot be parsed throws here. The catch
-                                        // below swallows the exception, and the rest of that
-                                        // object's attributes are skipped.
-                                        intValue = ConvertDateToTeklaDate(_dialogData.value[i]);
-                                        mo.SetUserProperty(_dialogData.udaName[i], intValue);
+                                        // A date that cannot be parsed is skipped as the other
+                                        // types are, so the object's remaining attributes are
+                                        // still written.
+                                        DateTime dateValue;
+                                        if (DateTime.TryParse(_dialogData.value[i].Replace(',', '.'), out dateValue))
+                                        {
+                                            intValue = ConvertDateToTeklaDate(_dialogData.value[i]);
+                                            mo.SetUserProperty(_dialogData.udaName[i], intValue);
+                                        }
                                         break;
                                     default:
                                         break;

@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using Tekla.Structures.Model;
 using Xunit;
 
 namespace CS_Classification_Interoperability.Tests
@@ -12,6 +15,20 @@ namespace CS_Classification_Interoperability.Tests
             {
                 t.Click("cancelButton");
                 Assert.True(t.Dialog.IsDisposed);
+            }
+        }
+
+        [Fact]
+        public void ClosingTheWindowFromItsTitleBarUnregistersTheEvents()
+        {
+            using (var t = new DialogTest())
+            {
+                var registered = (List<Events>)typeof(Events).GetField("Registered", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+
+                t.Dialog.Close();
+
+                Assert.True(t.Dialog.IsDisposed);
+                Assert.DoesNotContain(t.Dialog.TSEvents, registered);
             }
         }
 

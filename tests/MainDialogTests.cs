@@ -64,11 +64,15 @@ namespace CS_Classification_Interoperability.Tests
                 Assert.Equal(3, Find(t.Codes.Nodes, "D").Tag);
                 // The replacement names a .csv's one sheet after the file, as Excel does.
                 Assert.Equal(new object[] { "model" + StringResolver.GetString(19752) + "classes" }, t.Get<ComboBox>("workOnSheetComboBox").Items.Cast<object>().ToArray());
+
+                // A row whose name columns are blank is no code: B stays under A.
+                t.ReadClassFile(t.WriteClassFile("blank.csv", "Code\nA;;;;;;;;;Alpha;\n  ;;;;;;;;;Blank;\n;B;;;;;;;;Beta;\n"));
+                Assert.Equal("A(B)", Shape(t.Codes.Nodes));
             }
         }
 
         [Fact]
-        public void SeparatorFirstItemIsTheCultureListSeparatorAndChangingItRereads()
+        public void SeparatorItemsMeanTheCultureListSeparatorAndChangingItRereads()
         {
             CultureInfo culture = CultureInfo.CurrentCulture;
             CultureInfo.CurrentCulture = new CultureInfo("en-US");
@@ -83,6 +87,10 @@ namespace CS_Classification_Interoperability.Tests
 
                     Assert.Equal("A(B)", Shape(t.Codes.Nodes));
                     Assert.Equal("Alpha", t.Descriptions.Nodes[0].Text);
+
+                    // The other items are encoding names, never a separator.
+                    t.Get<ComboBox>("separatorComboBox").SelectedIndex = 2;
+                    Assert.Equal("A(B)", Shape(t.Codes.Nodes));
                 }
             }
             finally
@@ -128,6 +136,25 @@ namespace CS_Classification_Interoperability.Tests
 
                 Assert.Equal("X(X1)", Shape(t.Codes.Nodes));
                 Assert.Equal("Site(Roads / 12.5" + StringResolver.GetString(19970) + ")", Shape(t.Descriptions.Nodes));
+            }
+        }
+
+        [Fact]
+        public void UnusableSheetsShowTheirMessageAndLeaveTheTreesEmpty()
+        {
+            using (var t = new DialogTest())
+            {
+                t.CopyClassFile("unusable.xlsx");
+                // The first sheet holds no named row.
+                var empty = t.MessagesShownBy(() => t.ReadClassFile("unusable.xlsx"));
+                Assert.Contains(GlobalData.DIALOG_RESOURCES_EXISTS_SHEET, Assert.Single(empty));
+                Assert.Empty(t.Codes.Nodes);
+
+                // The second sheet starts with a depth-1 code.
+                var deep = t.MessagesShownBy(() => t.Get<ComboBox>("workOnSheetComboBox").SelectedIndex = 1);
+                Assert.Contains(GlobalData.DIALOG_RESOURCES_INCORRECT_VALUES_IN_SHELL, Assert.Single(deep));
+                Assert.Empty(t.Codes.Nodes);
+                Assert.Empty(t.Descriptions.Nodes);
             }
         }
 

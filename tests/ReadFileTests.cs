@@ -41,7 +41,8 @@ namespace CS_Classification_Interoperability.Tests
         public void ReadCSVFileSplitsOnSemicolonAndTurnsQuotedCommasIntoDots()
         {
             string file = Path.GetTempFileName();
-            File.WriteAllText(file, ";A;\"1,5\";x;y\nB\n");
+            // CR LF and bare LF endings both end a line.
+            File.WriteAllText(file, ";A;\"1,5\";x;y\r\nB\n");
             var rows = new ArrayList();
 
             Assert.True(ReadFile.ReadCSVFile(file, ref rows, 3, 2, ";"));

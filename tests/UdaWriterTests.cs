@@ -57,7 +57,7 @@ namespace CS_Classification_Interoperability.Tests
         {
             using (var t = new DialogTest("1\tPart\t1\n"))
             {
-                Apply(t, new[] { "CODE_I", "CODE_F", "CODE_S", "" }, new[] { "x", "y", "kept", "" });
+                Apply(t, new[] { "CODE_D", "CODE_I", "CODE_S", "CODE_F" }, new[] { "x", "y", "kept", "z" });
 
                 Assert.Equal("1\tPart\t1\tCODE_S=s:kept", Lines(t).Single());
             }
