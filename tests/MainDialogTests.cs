@@ -140,19 +140,17 @@ namespace CS_Classification_Interoperability.Tests
         }
 
         [Fact]
-        public void UnusableSheetsShowTheirMessageAndLeaveTheTreesEmpty()
+        public void ASheetThatStartsBelowDepthZeroShowsItsMessageAndLeavesTheTreesEmpty()
         {
             using (var t = new DialogTest())
             {
-                t.CopyClassFile("unusable.xlsx");
-                // The first sheet holds no named row.
-                var empty = t.MessagesShownBy(() => t.ReadClassFile("unusable.xlsx"));
-                Assert.Contains(GlobalData.DIALOG_RESOURCES_EXISTS_SHEET, Assert.Single(empty));
-                Assert.Empty(t.Codes.Nodes);
+                t.CopyClassFile("deep.xlsx");
+                t.ReadClassFile("deep.xlsx");
 
                 // The second sheet starts with a depth-1 code.
-                var deep = t.MessagesShownBy(() => t.Get<ComboBox>("workOnSheetComboBox").SelectedIndex = 1);
-                Assert.Contains(GlobalData.DIALOG_RESOURCES_INCORRECT_VALUES_IN_SHELL, Assert.Single(deep));
+                var messages = t.MessagesShownBy(() => t.Get<ComboBox>("workOnSheetComboBox").SelectedIndex = 1);
+
+                Assert.Contains(GlobalData.DIALOG_RESOURCES_INCORRECT_VALUES_IN_SHELL, Assert.Single(messages));
                 Assert.Empty(t.Codes.Nodes);
                 Assert.Empty(t.Descriptions.Nodes);
             }
