@@ -228,7 +228,7 @@ namespace CS_Classification_Interoperability
                 ((HandledMouseEventArgs)e).Handled = true;
         }
 
-        private void saveAttributesCheckBox_CheckedChanged(object sender, EventArgs e)
+        private void isOnlyAssembly_CheckedChanged(object sender, EventArgs e)
         {
             RemoveWorkSelectionHighlight();
             // With isOnlyAssembly checked, picking a code writes it at once, so Apply is disabled.
@@ -280,7 +280,7 @@ namespace CS_Classification_Interoperability
             return p;
         }
 
-        private void m_BackgroundWorkerFixedFile_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        private void backgroundWorkerFixedFile_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             // Value above Maximum would throw ArgumentOutOfRangeException, so it is clamped. Zero
             // or less resets the bar and leaves the label unchanged.
@@ -340,7 +340,7 @@ namespace CS_Classification_Interoperability
             this.Update();
         }
 
-        private void m_BackgroundWorkerExcelFile_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        private void doWork_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             if (e.ProgressPercentage > 0)
             {
@@ -617,21 +617,21 @@ namespace CS_Classification_Interoperability
         private void FillCSVNodes()
         {
             List<TreeEntry> nList = new List<TreeEntry>();
-            bool FIRST = true;
+            bool isFirstRow = true;
             foreach (ExcelRow row in _excel)
             {
                 TreeEntry nd = new TreeEntry();
 
 
                 //IF THIS IS THE FIRST ELEMENT THAT WE ARE READING IT WAS DEFAULTED TO 1ST ELEMENT ALWAYS!
-                if (FIRST)
+                if (isFirstRow)
                 {
                     nd.NodeName = row.nodeNames[0];
                     nd.NodeIndex = 0;
                     nd.Description = row.descriptionValues[0];
                     nd.Unit = row.descriptionValues[1];
 
-                    FIRST = false;
+                    isFirstRow = false;
                 }
                 else
                 {
@@ -673,7 +673,7 @@ namespace CS_Classification_Interoperability
             int count = 0;
 
             TreeNodeCollection currElementCollection = this.elementTree.Nodes;
-            TreeNodeCollection tmp_donor = this._from_eClassTreeView.Nodes;
+            TreeNodeCollection currDescriptionCollection = this._from_eClassTreeView.Nodes;
 
             TreeNode nd = null;
             TreeNode nd2 = null;
@@ -699,7 +699,7 @@ namespace CS_Classification_Interoperability
                         nd2 = new TreeNode(value);
                         nd2.Tag = count;
 
-                        tmp_donor.Add(nd2);
+                        currDescriptionCollection.Add(nd2);
                         count++;
                         currElementCollection.Add(nd);
                         // ParentName is read after the node is added, from the code text of the
@@ -716,7 +716,7 @@ namespace CS_Classification_Interoperability
                         currElementCollection = nd.Nodes;
                         // Moving down always enters the node added last in each tree, so a deeper
                         // row becomes a child of the row added before it.
-                        tmp_donor = nd2.Nodes;
+                        currDescriptionCollection = nd2.Nodes;
 
                         level++;
                     }
@@ -737,7 +737,7 @@ namespace CS_Classification_Interoperability
                             // Depth 0 jumps straight back to the roots. The general step below
                             // cannot do this, because for a node at level 1 nd.Parent.Parent is
                             // null.
-                            tmp_donor = this._from_eClassTreeView.Nodes;
+                            currDescriptionCollection = this._from_eClassTreeView.Nodes;
                             level = 0;
                         }
                         else
@@ -747,7 +747,7 @@ namespace CS_Classification_Interoperability
                             // Climbs one level. The grandparent's children are the siblings of
                             // nd's parent, which is the collection for level - 1, and nd and nd2
                             // move up so that later climbs start from there.
-                            tmp_donor = nd2.Parent.Parent.Nodes;
+                            currDescriptionCollection = nd2.Parent.Parent.Nodes;
 
                             //CHANGE ND STATE TO ND.PARENT, THIS IS SO THAT LOOPING OVER RIGHT WOULD WORK
                             nd = nd.Parent;
@@ -1083,7 +1083,7 @@ namespace CS_Classification_Interoperability
                 this.doubleClick = false;
         }
 
-        private void _from_eClassTreeView_AfterCollapse(object sender, TreeViewEventArgs e)
+        private void elementTree_AfterCollapse(object sender, TreeViewEventArgs e)
         {
             foreach (TreeNode n in _from_eClassTreeView.Nodes)
             {
@@ -1091,7 +1091,7 @@ namespace CS_Classification_Interoperability
             }
         }
 
-        private void _from_eClassTreeView_AfterExpand(object sender, TreeViewEventArgs e)
+        private void elementTree_AfterExpand(object sender, TreeViewEventArgs e)
         {
             foreach (TreeNode n in _from_eClassTreeView.Nodes)
             {
@@ -1100,8 +1100,7 @@ namespace CS_Classification_Interoperability
         }
 
         /// <summary>
-        /// Mirrors expand and collapse from elementTree onto the description tree. The handlers
-        /// named for _from_eClassTreeView are attached to elementTree's events, and the matching
+        /// Mirrors expand and collapse from elementTree onto the description tree. The matching
         /// node is found by equal Tag.
         /// </summary>
         void ExpandOrCollapseNode(TreeNode m, TreeNode _this, Boolean shouldExpand)
@@ -1466,21 +1465,21 @@ namespace CS_Classification_Interoperability
         {
             if (e.KeyCode == Keys.Enter)
             {
-                connectToxml(textBox1.Text);
+                searchFromSelectedNode(textBox1.Text);
                 textBox1.Select();
             }
         }
 
         private void searchButton_Click(object sender, EventArgs e)
         {
-            connectToxml(textBox1.Text);
+            searchFromSelectedNode(textBox1.Text);
         }
 
         /// <summary>
         /// Searches forward in elementTree for the first node whose code or description contains
         /// searchText. String.Contains is case-sensitive, and an empty search text does nothing.
         /// </summary>
-        private void connectToxml(string searchText)
+        private void searchFromSelectedNode(string searchText)
         {
             if (String.IsNullOrEmpty(searchText))
                 return;
@@ -2037,8 +2036,8 @@ namespace CS_Classification_Interoperability
         	this.elementTree.Name = "elementTree";
         	this.elementTree.Size = new System.Drawing.Size(330, 301);
         	this.elementTree.TabIndex = 38;
-        	this.elementTree.AfterCollapse += new System.Windows.Forms.TreeViewEventHandler(this._from_eClassTreeView_AfterCollapse);
-        	this.elementTree.AfterExpand += new System.Windows.Forms.TreeViewEventHandler(this._from_eClassTreeView_AfterExpand);
+        	this.elementTree.AfterCollapse += new System.Windows.Forms.TreeViewEventHandler(this.elementTree_AfterCollapse);
+        	this.elementTree.AfterExpand += new System.Windows.Forms.TreeViewEventHandler(this.elementTree_AfterExpand);
         	this.elementTree.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.elementTree_AfterSelect);
         	this.elementTree.Resize += new System.EventHandler(this.ebClassTreeView_Resize);
         	// 
@@ -2439,7 +2438,7 @@ namespace CS_Classification_Interoperability
         	this.backgroundWorkerFixedFile.WorkerReportsProgress = true;
         	this.backgroundWorkerFixedFile.WorkerSupportsCancellation = true;
         	this.backgroundWorkerFixedFile.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerFixedFile_DoWork);
-        	this.backgroundWorkerFixedFile.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.m_BackgroundWorkerFixedFile_ProgressChanged);
+        	this.backgroundWorkerFixedFile.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.backgroundWorkerFixedFile_ProgressChanged);
         	this.backgroundWorkerFixedFile.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.backgroundWorkerFixedFile_RunWorkerCompleted);
         	// 
         	// isOnlyAssembly
@@ -2454,14 +2453,14 @@ namespace CS_Classification_Interoperability
         	this.isOnlyAssembly.TabIndex = 24;
         	this.isOnlyAssembly.Text = StringResolver.GetString(19326);
         	this.isOnlyAssembly.UseVisualStyleBackColor = true;
-        	this.isOnlyAssembly.CheckedChanged += new System.EventHandler(this.saveAttributesCheckBox_CheckedChanged);
+        	this.isOnlyAssembly.CheckedChanged += new System.EventHandler(this.isOnlyAssembly_CheckedChanged);
         	// 
         	// doWork
         	// 
         	this.doWork.WorkerReportsProgress = true;
         	this.doWork.WorkerSupportsCancellation = true;
         	this.doWork.DoWork += new System.ComponentModel.DoWorkEventHandler(this.doWork_DoWork);
-        	this.doWork.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.m_BackgroundWorkerExcelFile_ProgressChanged);
+        	this.doWork.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.doWork_ProgressChanged);
         	this.doWork.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.doWork_RunWorkerCompleted);
         	// 
         	// MainDialog
