@@ -498,7 +498,7 @@ namespace CS_Classification_Interoperability
                     // under many European cultures. Only typed text is used as the separator.
                     if (this.separatorComboBox.SelectedIndex >= 0)
                         separator = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
-                    isRead = ReadFile.ReadCSVFile(path, ref this._excel, 9, 2, separator);
+                    isRead = ReadFile.ReadCSVFile(path, ref this._excel, Constants.NUMBER_OF_LEVEL_CELLS, Constants.NUMBER_OF_DESCRIPTION_CELLS, separator);
                     // The first row read from a CSV is dropped, so the hierarchy starts on the
                     // second line.
                     if (this._excel.Count > 0)
@@ -586,7 +586,7 @@ namespace CS_Classification_Interoperability
             foreach (List<string> row in _excelsheets[indx])
             {
                 TreeEntry nd = new TreeEntry();
-                for (int i = 0; i < 9; i++)
+                for (int i = 0; i < Constants.NUMBER_OF_LEVEL_CELLS; i++)
                 {
                     if (!string.IsNullOrWhiteSpace(row[i]))
                     {

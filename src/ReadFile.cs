@@ -409,13 +409,13 @@ namespace CS_Classification_Interoperability
                         // 2.
                         maindialog.ProgressBarStart(xlRange.Rows.Count, worksheetName);
 
-                        for (int row = 2; row <= xlRange.Rows.Count; row++)
+                        for (int row = Constants.FIRST_EXCEL_ROW_NO; row <= xlRange.Rows.Count; row++)
                         {
                             var excelRow = new List<string>();
 
                             // Only the first 11 columns are read; empty cells become "" so every
                             // row has 11 entries.
-                            for (int col = 1; col <= 11; col++)
+                            for (int col = 1; col <= Constants.NUMBER_OF_COLUMNS; col++)
                             {
                                 // Value2 is the raw value without display formatting, unlike the
                                 // Text used in ReadExcelFile.
