@@ -805,9 +805,8 @@ namespace CS_Classification_Interoperability
         private void ebClassTreeView_Resize(object sender, EventArgs e)
         {
             if (_toExpandFlagForCollapseAll) return;
-            TreeViewWithScrollEvent checkControl = sender as TreeViewWithScrollEvent;
-            TreeViewWithScrollEvent changeControl = checkControl;
-            bool isScrollBarVisible = GetScrollBarVisibility(checkControl);
+            TreeViewWithScrollEvent changeControl = sender as TreeViewWithScrollEvent;
+            bool isScrollBarVisible = GetScrollBarVisibility(changeControl);
             bool isEnlarged = (bool)changeControl.Tag;
 
             // The size change below raises Resize again, and this flag makes that nested call
@@ -1612,8 +1611,7 @@ namespace CS_Classification_Interoperability
 
         private bool selectNodes(TreeNode n)
         {
-            TreeNode startFrom = n;
-            startFrom.EnsureVisible();
+            n.EnsureVisible();
 
             elementTree.SelectedNode = n;
             elementTree.Select();            

@@ -55,9 +55,9 @@ namespace CS_Classification_Interoperability
 
                     // Opens read-only with a tab delimiter and no link updates, so the file is
                     // never modified and no prompts appear.
-                    var book = exelApp.Workbooks.Open(path, (object)0, (object)true, (object)5, "", "", (object)true,
-                        Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, (object)"\t", (object)false, (object)false,
-                        (object)0, (object)true, (object)Type.Missing, (object)Type.Missing);
+                    var book = exelApp.Workbooks.Open(path, 0, true, 5, "", "", true,
+                        Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, "\t", false, false,
+                        0, true, Type.Missing, Type.Missing);
                     if (book != null)
                     {
                         var sheetCount = book.Sheets.Count;
@@ -65,8 +65,8 @@ namespace CS_Classification_Interoperability
                         // inclusive.
                         for (int i = 1; i < sheetCount + 1; i++)
                         {
-                            Excel.Worksheet sheet = (Excel.Worksheet)book.Worksheets.get__Default((object)i);
-                            sheetsArray.Add((object)sheet.Name);
+                            Excel.Worksheet sheet = (Excel.Worksheet)book.Worksheets.get__Default(i);
+                            sheetsArray.Add(sheet.Name);
                         }
                         book.Close(false, path, null);
                     }
@@ -192,7 +192,7 @@ namespace CS_Classification_Interoperability
                     {
                         rowCopy = ReplaceFirstDivider(rowCopy);
                     }
-                    string[] rowStr = (rowCopy).Split(new string[] { separator }, StringSplitOptions.None);
+                    string[] rowStr = rowCopy.Split(new string[] { separator }, StringSplitOptions.None);
                     List<string> values = new List<string>();
                     // rowNo and columnNo restart on every line with firstRow 0, so every line,
                     // including a header, is a candidate row.
@@ -226,15 +226,15 @@ namespace CS_Classification_Interoperability
         {
             // After splitting on quotes, odd indexes are the quoted parts: a,"1,5",b gives [a, ,
             // 1,5, ,b] with "1,5" at index 1, and the output is a,1.5,b.
-            string[] parsedStringDummy = str.Split('"');
+            string[] quotedParts = str.Split('"');
             string parsedStringOutput = string.Empty;
-            for (int j = 0; j < parsedStringDummy.Length; j++)
+            for (int j = 0; j < quotedParts.Length; j++)
             {
 
                 if (j % 2 == 1)
-                    parsedStringDummy[j] = parsedStringDummy[j].Replace(',', '.');
+                    quotedParts[j] = quotedParts[j].Replace(',', '.');
 
-                parsedStringOutput += parsedStringDummy[j];
+                parsedStringOutput += quotedParts[j];
             }
             return parsedStringOutput;
         }
@@ -265,22 +265,22 @@ namespace CS_Classification_Interoperability
                         return false;
                     }
 
-                    var book = exelApp.Workbooks.Open(path, (object)0, (object)true, (object)5, "", "", (object)true,
-                        Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, (object)"\t", (object)false, (object)false,
-                        (object)0, (object)true, (object)Type.Missing, (object)Type.Missing);
+                    var book = exelApp.Workbooks.Open(path, 0, true, 5, "", "", true,
+                        Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, "\t", false, false,
+                        0, true, Type.Missing, Type.Missing);
 
                     if (book != null)
                     {
                         // spreadSheetIndex is 1-based; an invalid index throws and the method
                         // returns false.
-                        Excel.Worksheet worksheet = (Excel.Worksheet)book.Worksheets.get__Default((object)spreadSheetIndex);
+                        Excel.Worksheet worksheet = (Excel.Worksheet)book.Worksheets.get__Default(spreadSheetIndex);
                         var reqNoOfColumns = noOfUDAS + noOfParams;
                         if (worksheet != null)
                         {
-                            // Despite its name, columnNo is the worksheet row, starting at 2; it
-                            // is also passed as rowNo to ReadUDARow, which compares it with
+                            // sheetRowNo is the worksheet row, starting at the first Excel row;
+                            // it is also passed as rowNo to ReadUDARow, which compares it with
                             // firstRow.
-                            int columnNo = 2;
+                            int sheetRowNo = Constants.FIRST_EXCEL_ROW_NO;
                             Excel.Range xlRange;
 
                             // Uses the last used cell's row as the loop bound; since counting
@@ -294,17 +294,17 @@ namespace CS_Classification_Interoperability
                                     for (int cellIndex = 1; cellIndex <= reqNoOfColumns; cellIndex++)
                                     {
 
-                                        // Cells[row, column]: columnNo is the row and cellIndex is
+                                        // Cells[row, column]: sheetRowNo is the row and cellIndex is
                                         // the 1-based column.
-                                        xlRange = (Excel.Range)worksheet.Cells[columnNo, cellIndex];
+                                        xlRange = (Excel.Range)worksheet.Cells[sheetRowNo, cellIndex];
                                         // Text is the displayed cell text, so numbers are read as
                                         // formatted on screen.
                                         cellList.Add((xlRange.Text as string));
                                     }
 
                                     var columnIndex = 0;
-                                    ReadUDARow(artNoList, cellList, ref columnNo, firstRow, ref columnIndex, noOfUDAS, noOfParams);
-                                    columnNo++;
+                                    ReadUDARow(artNoList, cellList, ref sheetRowNo, firstRow, ref columnIndex, noOfUDAS, noOfParams);
+                                    sheetRowNo++;
                                 }
                             }
                             catch (Exception ex)

@@ -77,7 +77,7 @@ namespace CS_Classification_Interoperability
                 }
 
                 // With 200 objects and n = 50, this gives round(0.5 * 50) = 25 percent.
-                int percent = (int)Math.Round((100.0 / (double)modObjEnum.GetSize()) * (double)n);
+                int percent = (int)Math.Round(100.0 / modObjEnum.GetSize() * n);
                 bgWorker.ReportProgress(percent);
                 n++;
             }

@@ -19,10 +19,8 @@ namespace CS_Classification_Interoperability
 
         public void AddLinkedTreeView(TreeViewWithScrollEvent treeView)
         {
-            TreeViewWithScrollEvent thisTreeView = this;
-
             // Linking a view to itself would make each scroll message replay onto the same view.
-            if (treeView == thisTreeView)
+            if (treeView == this)
                 throw new ArgumentException("Adding self not allowed.", "linkedTreeView");
 
             // Links are kept symmetric and transitive. Each view ends up holding every other view

@@ -93,7 +93,7 @@ namespace CS_Classification_Interoperability
                     }
 
                     //Progress in the bar
-                    int percent = (int)Math.Round((100.0 / (double)_dialogData.modelObjects.GetSize()) * (double)n);
+                    int percent = (int)Math.Round(100.0 / _dialogData.modelObjects.GetSize() * n);
                     bgWorker.ReportProgress(percent);
                     n++;
                 }
